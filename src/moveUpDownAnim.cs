@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class moveUpDownAnim : MonoBehaviour {
+
+	public float timeValue;
+	public float moveDiff;
+	private float defaultPosy;
+
+	private bool canRotate;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnEnable()
+	{
+		// The baseline is taken on every enable, and the object bobs between that y plus and minus
+		// moveDiff.
+		defaultPosy = gameObject.transform.localPosition.y;
+		canRotate = true;
+
+		Invoke ("moveUp", 1);
+	}
+
+	/// <summary>
+	/// Clearing the flag, the pending invokes and the tweens keeps a re-enable from stacking a
+	/// second loop.
+	/// </summary>
+	void OnDisable()
+	{
+		canRotate = false;
+		CancelInvoke ("moveUp");
+		CancelInvoke ("moveDown");
+
+		iTween.Stop (gameObject);
+	}
+
+	public void moveUp ()
+	{
+		if (canRotate) 
+		{
+			// The opposite move is scheduled to start as this tween ends, so up and down alternate
+			// while enabled.
+			Invoke ("moveDown", timeValue);
+
+			iTween.MoveTo (gameObject, iTween.Hash (
+				"y", defaultPosy + moveDiff,
+				"time", timeValue,                       //duration
+				"islocal", true,
+				"easetype", iTween.EaseType.linear
+			));
+		}
+	}
+
+	public void moveDown ()
+	{
+		if (canRotate) 
+		{
+			Invoke ("moveUp", timeValue);
+
+			iTween.MoveTo (gameObject, iTween.Hash (
+				"y", defaultPosy - moveDiff,
+				"time", timeValue,                       //duration
+				"islocal", true,
+				"easetype", iTween.EaseType.linear
+			));
+		}
+	}
+}
