@@ -169,6 +169,9 @@ public class LController : MonoBehaviour
 			levels[j].GetComponent<LoadThisLevel>().starSetupFun();
 		}
 
+		// A fresh install has no saved count yet: level 1 is open.
+		if (!PlayerPrefs.HasKey(StoreManager.levelsUnlockedStr))
+			PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 1);
         currentLevel = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
 	
 		checkCurrentlevel = true;
@@ -219,7 +222,7 @@ public class LController : MonoBehaviour
 		char[] tempArray = PlayerPrefs.GetString(StoreManager.levelstarsStr,string.Empty).ToCharArray ();
 		if(totallevels>tempArray.Length)
 		{
-			for (int i=0; i< LevelsController.TotalLevels; i++ ){
+			for (int i=0; i< totallevels; i++ ){
 				if(i<tempArray.Length)
 				{
 					charString+=tempArray[i];
@@ -245,7 +248,7 @@ public class LController : MonoBehaviour
 	public void StandOnLevel(int no)
 	{
         Debug.Log("------ StandOnLevel ------- 11111 ::" + no);
-        // Only the upper bound is checked here. levels[no-1] still needs no to be at least 1.
+        // Only the upper bound is checked here: NewStart saves a count of 1 on a fresh install.
         if(no> totallevels)
             return;
         Debug.Log("------ StandOnLevel ------- 22222 ::" + no);

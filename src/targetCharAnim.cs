@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The character beside the level target; lvlSelectionCharAnim.Instance finds it.
+public class targetCharAnim : MonoBehaviour {
+}
