@@ -256,7 +256,7 @@ public static class Program {
 			balloonMovement.remainingMoves = moves;
 			float y = balloon.localPosition.y;
 			EngineLoop.Frame ();
-			Say (moves + " moves left: the balloon rises " + (balloon.localPosition.y - y).ToString ("F3") + " a frame");
+			Say (moves + " moves left: the balloon rises " + ((balloon.localPosition.y - y) / EngineLoop.FrameTime).ToString ("F2") + " a second");
 		}
 		balloonMovement.remainingMoves = 0;
 		EngineLoop.Run (1);

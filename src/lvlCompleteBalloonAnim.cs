@@ -20,8 +20,8 @@ public class lvlCompleteBalloonAnim : MonoBehaviour
 	void Update()
 	{
 
-		// Speed by moves left, plus gameConfigs.pluss: 0 gives 0.12, 1-4 gives 0.07, 5-14 gives
-		// 0.055, 15 or more gives 0.040.
+		// Speed by moves left, plus gameConfigs.pluss, as a step a frame at 60 fps: 0 gives 0.12,
+		// 1-4 gives 0.07, 5-14 gives 0.055, 15 or more gives 0.040.
 		if (balloonMovement.remainingMoves == 0) {
 			balloonMoveMentSpeed = 0.12f + gameConfigs.pluss;
 		} else if (balloonMovement.remainingMoves < 5) {
@@ -37,7 +37,7 @@ public class lvlCompleteBalloonAnim : MonoBehaviour
 		// Update still runs at timeScale 0, so this check is what holds the balloon during the
 		// hint pause.
 		if (Time.timeScale != 0) {
-			gameObject.transform.Translate (new Vector3 (0, balloonMoveMentSpeed, 0));
+			gameObject.transform.Translate (new Vector3 (0, balloonMoveMentSpeed * Time.deltaTime * 60, 0));
 		}
 
 		// Until a balloonHint key exists, reaching y >= 0 shows the hint and pauses the game.

@@ -30,7 +30,7 @@ public class moveUpDownAnim : MonoBehaviour {
 
 	/// <summary>
 	/// Clearing the flag, the pending invokes and the tweens keeps a re-enable from stacking a
-	/// second loop.
+	/// second loop, and putting y back at the baseline keeps the next baseline from drifting.
 	/// </summary>
 	void OnDisable()
 	{
@@ -39,6 +39,7 @@ public class moveUpDownAnim : MonoBehaviour {
 		CancelInvoke ("moveDown");
 
 		iTween.Stop (gameObject);
+		gameObject.transform.localPosition = new Vector3 (gameObject.transform.localPosition.x, defaultPosy, gameObject.transform.localPosition.z);
 	}
 
 	public void moveUp ()

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class EngineLoop
 	{
-		public const float FrameTime = 0.02f;
+		public static float FrameTime = 0.02f;
 
 		internal class Invocation
 		{
@@ -39,6 +39,7 @@ namespace UnityEngine
 			routines.Clear ();
 			PlayerPrefs.DeleteAll ();
 			frame = 0;
+			FrameTime = 0.02f;
 			clock = 0;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;

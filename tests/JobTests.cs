@@ -216,8 +216,11 @@ public class JobTests : SceneTest {
 		Assert.Equal (-1, anim.GetInteger ("animState"));
 	}
 
-	[Fact]
-	public void BalloonRisesSwaysAndPausesForTheHintAtTheTop () {
+	[Theory]
+	[InlineData (0.02f)]
+	[InlineData (0.01f)]
+	public void BalloonRisesSwaysAndPausesForTheHintAtTheTop (float frameTime) {
+		EngineLoop.FrameTime = frameTime;
 		Scenes.Complete ();
 		Transform balloon = Find<lvlCompleteBalloonAnim> ().transform;
 		balloonMovement.remainingMoves = 20;

@@ -103,12 +103,12 @@ public class RuleTests : SceneTest {
 		Transform balloon = Find<lvlCompleteBalloonAnim> ().transform;
 		EngineLoop.Frame ();
 		int[] moves = { 0, 4, 5, 14, 15 };
-		float[] speeds = { 0.12f, 0.07f, 0.055f, 0.055f, 0.04f };
+		float[] speeds = { 7.2f, 4.2f, 3.3f, 3.3f, 2.4f };
 		for (int i = 0; i < moves.Length; i++) {
 			balloonMovement.remainingMoves = moves [i];
 			float y = balloon.localPosition.y;
 			EngineLoop.Frame ();
-			Assert.Equal (speeds [i], balloon.localPosition.y - y, 4);
+			Assert.Equal (speeds [i], (balloon.localPosition.y - y) / EngineLoop.FrameTime, 3);
 		}
 	}
 
