@@ -11,8 +11,8 @@ public class LController : MonoBehaviour
 	public delegate void lvlSetup ();
 	public static event lvlSetup lvlUnlockSetupEvent;
 	bool onpress;
-	float ydiff=0f;
-	float inity;
+	float xdiff=0f;
+	float initx;
 	public List <GameObject>pieces=new List<GameObject>();
 	public float distance_to_attach=32.65f;
 	
@@ -116,7 +116,7 @@ public class LController : MonoBehaviour
 			// tc advances only every third piece, so each theme repeats; with two themes it wraps
 			// back to 0.
 			tc%=Themes.Length;
-			GameObject myObj = Instantiate((GameObject)Themes[tc] ) as GameObject;
+			GameObject myObj = Instantiate(Themes[tc]);
 	    	myObj.transform.position=new Vector3(PathStartVal,0,0);
 			pieces.Add(myObj);
 			PathStartVal+=PathDistance;
@@ -127,9 +127,9 @@ public class LController : MonoBehaviour
 				Transform temp=pieces[pieces.Count-1].transform.FindChild("RightCave");
 				if(temp)
 				{
-					Vector3 newPos=temp.transform.localPosition;
+					Vector3 newPos=temp.localPosition;
 					newPos.y=0.16f;
-					temp.transform.localPosition=newPos;
+					temp.localPosition=newPos;
 				}
 				tc+=1;				
 			}
@@ -238,8 +238,8 @@ public class LController : MonoBehaviour
 			{
 				// The first cloud sync uploads the local string. Once the account holds the key,
 				// the account copy is loaded instead.
-				if (!((Parse.ParseObject)Parse.ParseUser.CurrentUser).ContainsKey(StoreManager.levelstarsStr))
-	                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, charString.ToString ());
+				if (!Parse.ParseUser.CurrentUser.ContainsKey(StoreManager.levelstarsStr))
+	                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, charString);
 	            else
 					InitializeParseUser.mee.SetStarsFromParse ();
 			}
@@ -296,16 +296,15 @@ public class LController : MonoBehaviour
 		
 		// z = -4 keeps the marker in front of the buttons. The -10 midpoint makes the path arc
 		// toward the camera.
-		Vector3 temp =levels[frm_no-1].transform.FindChild("Lev_No").transform.position + new Vector3(0,0,-0.3f);
+		Vector3 temp =levels[frm_no-1].transform.FindChild("Lev_No").position + new Vector3(0,0,-0.3f);
 		temp.z = -4;
 		fc.transform.position = temp;
-		tempObj=fc;
-		tmppos = levels[to_lno-1].transform.FindChild("Lev_No").transform.position;
+		tmppos = levels[to_lno-1].transform.FindChild("Lev_No").position;
 		tmppos.z = -4;
 		Vector3 mid =new Vector3((temp.x+tmppos.x)/2,(temp.y+tmppos.y)/2,-10);
 
 		if(isnewlevel)
-			iTween.MoveTo(tempObj,iTween.Hash("path",new Vector3[]{temp,mid,tmppos},"time",1.5,"delay",0f,"easeType",iTween.EaseType.easeOutSine));
+			iTween.MoveTo(fc,iTween.Hash("path",new Vector3[]{temp,mid,tmppos},"time",1.5,"delay",0f,"easeType",iTween.EaseType.easeOutSine));
 		if(isnewlevel)
         {
 			// This runs after the 1.5 s tween, so the marker has landed before the button pulses.
@@ -318,7 +317,6 @@ public class LController : MonoBehaviour
         }
 	}
 	Vector3 tmppos;
-	GameObject tempObj;
 	void moveIconPos()
     {
         Debug.Log("------ moveIconPos-----");
@@ -326,7 +324,7 @@ public class LController : MonoBehaviour
         this.currentLevel = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
 
         Debug.Log("dev currentLevel:=" + currentLevel);
-        iTween.ScaleFrom(this.levels[currentLevel - 1].gameObject, iTween.Hash("x", 1.5, "y", 1.5, "time", 0.3, "easetype", iTween.EaseType.easeOutCirc));
+        iTween.ScaleFrom(this.levels[currentLevel - 1], iTween.Hash("x", 1.5, "y", 1.5, "time", 0.3, "easetype", iTween.EaseType.easeOutCirc));
         levels[currentLevel - 1].GetComponent<LoadThisLevel>().CheckLocks();
         Invoke("showTargetPopup", 0.5f);
         Debug.Log("------ before call checkAchievements 2222222");
@@ -351,8 +349,8 @@ public class LController : MonoBehaviour
         if(to_lno<1)
 			to_lno=1;
 
-		fc.transform.position = levels[frm_no-1].transform.FindChild("Lev_No").transform.position;
-		Vector3 temp = levels[to_lno-1].transform.FindChild("Lev_No").transform.position;
+		fc.transform.position = levels[frm_no-1].transform.FindChild("Lev_No").position;
+		Vector3 temp = levels[to_lno-1].transform.FindChild("Lev_No").position;
 		// Moves only x and y, leaving fc's z as it is, after a 1 s delay.
 		iTween.MoveTo(fc,iTween.Hash("x",temp.x,"y",temp.y,"time",2,"delay",1,"easeType",iTween.EaseType.easeOutSine));		
 	}
@@ -369,7 +367,7 @@ public class LController : MonoBehaviour
 			exSpriteFont text = item_go.transform.FindChild("Lev_No").GetComponent<exSpriteFont>();
 			text.text = no.ToString();
 			text.Commit();
-			(item as LoadThisLevel).clevel=no;
+			item.clevel=no;
 			levels.Add(item_go);
 			no++;
 			
@@ -390,7 +388,7 @@ public class LController : MonoBehaviour
 			coinsText.text = LcAnim.DailyChallengeMoney[Dcno-1].ToString();
 			coinsText.Commit();
 
-			(item as LoadThisLevel).clevel=Dcno;
+			item.clevel=Dcno;
 			Dclevels.Add(item_go);
 			Dcno++;
 			
@@ -417,7 +415,7 @@ public class LController : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			onpress=true;
-			inity=Input.mousePosition.x;
+			initx=Input.mousePosition.x;
 		}
 		if(Input.GetMouseButtonUp(0))
 		{
@@ -425,11 +423,11 @@ public class LController : MonoBehaviour
 		}
 		if(onpress)
 		{
-			ydiff=Input.mousePosition.x-inity;
-			inity=Input.mousePosition.x;
+			xdiff=Input.mousePosition.x-initx;
+			initx=Input.mousePosition.x;
 			// With the mouse held, 50 px of horizontal movement gives an offset of 0.65 units.
 			// After release, the offset shrinks 5% each frame.
-			offset = ydiff * 0.013f;
+			offset = xdiff * 0.013f;
 		}
 		else
 		{
