@@ -6,7 +6,7 @@ public class moveUpDownAnim : MonoBehaviour {
 	public float moveDiff;
 	private float defaultPosy;
 
-	private bool canRotate;
+	private bool canMove;
 
 	// Use this for initialization
 	void Start () {
@@ -23,7 +23,7 @@ public class moveUpDownAnim : MonoBehaviour {
 		// The baseline is taken on every enable, and the object bobs between that y plus and minus
 		// moveDiff.
 		defaultPosy = gameObject.transform.localPosition.y;
-		canRotate = true;
+		canMove = true;
 
 		Invoke ("moveUp", 1);
 	}
@@ -34,7 +34,7 @@ public class moveUpDownAnim : MonoBehaviour {
 	/// </summary>
 	void OnDisable()
 	{
-		canRotate = false;
+		canMove = false;
 		CancelInvoke ("moveUp");
 		CancelInvoke ("moveDown");
 
@@ -44,7 +44,7 @@ public class moveUpDownAnim : MonoBehaviour {
 
 	public void moveUp ()
 	{
-		if (canRotate) 
+		if (canMove) 
 		{
 			// The opposite move is scheduled to start as this tween ends, so up and down alternate
 			// while enabled.
@@ -61,7 +61,7 @@ public class moveUpDownAnim : MonoBehaviour {
 
 	public void moveDown ()
 	{
-		if (canRotate) 
+		if (canMove) 
 		{
 			Invoke ("moveUp", timeValue);
 
