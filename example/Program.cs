@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the engine's part for one scene (builds it, runs its frames, gives the input and
-/// the animation events) and prints what the jobs did.
+/// the animation events) and prints what each part did.
 /// </summary>
 public static class Program {
 

@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, each scene built as the example builds it.
+/// One test a feature, each scene built as the example builds it.
 /// </summary>
-public class JobTests : SceneTest {
+public class FeatureTests : SceneTest {
 
 	[Fact]
 	public void ParticleFixHoldsSystemsOneFrameThenPlaysThemWithChildren () {
