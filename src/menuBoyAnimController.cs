@@ -7,11 +7,11 @@ public class menuBoyAnimController : MonoBehaviour {
     void Start()
     {
         // The Animator is only set here, so the other methods need Start to have run.
-        currentAnimator = transform.GetComponent<Animator>();
+        currentAnimator = GetComponent<Animator>();
         // The sound starts at 3.7 s, during the drop that runs from 3.5 s to 4.1 s.
         StartCoroutine(MainMenu.obj.playTitleSound(MenuSounds.charFall, 3.7f));
 
-        iTween.MoveTo(transform.gameObject, iTween.Hash(
+        iTween.MoveTo(gameObject, iTween.Hash(
             "x", -0.36f,                 
             "y", -1.27f,                
             "time", 0.6f,               
@@ -41,13 +41,13 @@ public class menuBoyAnimController : MonoBehaviour {
         }
         // Two queued tweens: up from 0.2 to 0.5 s, then down from 0.5 to 0.8 s. The second delay
         // equals the first delay plus its time, so they never overlap.
-        iTween.MoveTo(transform.gameObject, iTween.Hash(
+        iTween.MoveTo(gameObject, iTween.Hash(
             "x", 0,
             "y", -0.6f,
             "time", 0.3f,
             "delay", 0.2f));
 
-        iTween.MoveTo(transform.gameObject, iTween.Hash(
+        iTween.MoveTo(gameObject, iTween.Hash(
             "x", -0.36f,
             "y", -1.27f,
             "time", 0.3f,
