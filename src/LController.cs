@@ -107,20 +107,20 @@ public class LController : MonoBehaviour
 		index=0;
 		Ls_PointerPosi = new GameObject[totallevels];
         isEnabled = true;
-		int en =0;
-		int no_levels=pieces[en].GetComponentsInChildren<LoadThisLevel>().Length;
-		int tc=0;
+		int lastPiece =0;
+		int no_levels=pieces[lastPiece].GetComponentsInChildren<LoadThisLevel>().Length;
+		int themeIndex=0;
 		//Backgrounds
 		while(no_levels<totallevels)
 		{
-			// tc advances only every third piece, so each theme repeats; with two themes it wraps
-			// back to 0.
-			tc%=Themes.Length;
-			GameObject myObj = Instantiate(Themes[tc]);
+			// themeIndex advances only every third piece, so each theme repeats; with two themes it
+			// wraps back to 0.
+			themeIndex%=Themes.Length;
+			GameObject myObj = Instantiate(Themes[themeIndex]);
 	    	myObj.transform.position=new Vector3(PathStartVal,0,0);
 			pieces.Add(myObj);
 			PathStartVal+=PathDistance;
-			en++;
+			lastPiece++;
 			//For placing the caves
 			if(pieces.Count%3==0)
 			{
@@ -131,7 +131,7 @@ public class LController : MonoBehaviour
 					newPos.y=0.16f;
 					temp.localPosition=newPos;
 				}
-				tc+=1;				
+				themeIndex+=1;				
 			}
 			if((pieces.Count%3)!=1)
 			{
@@ -142,7 +142,7 @@ public class LController : MonoBehaviour
 				}
 			}
 		
-			no_levels+=pieces[en].GetComponentsInChildren<LoadThisLevel>().Length;
+			no_levels+=pieces[lastPiece].GetComponentsInChildren<LoadThisLevel>().Length;
 		}
 		// PathStartVal has already moved past the last piece. With start 0, distance 20 and three
 		// pieces added, this gives 40 + 8 = 48.
